@@ -48,10 +48,10 @@ namespace DrawUnit
     // Конструктор класса
     public Draw()
     {
-      at();
+      Init();
     }
     
-    public void at()
+    public void Init()
     {
       // Вычисления координат центра рабочего поля
       width  = GWWIDTH;
