@@ -279,7 +279,7 @@ namespace DrawUnit
     // Добавление картинки из 6 разных
     internal void AddImage()
     {
-      var n = PABCSystem.PABCSystem.Random(6);
+      var n = PABCSystem.PABCSystem.Random(N_IMAGE);
       var c = img[n];
       
       // Добавление фигуры и получение ее имени
