@@ -183,10 +183,8 @@ namespace DrawUnit
     {
       var w = PABCSystem.PABCSystem.Random(40, 160);
       var h = PABCSystem.PABCSystem.Random(40, 160);
-      var color = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.BrushColor = color;
-      var color0 = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.PenColor = color0;
+      GraphicsWindow.BrushColor = GraphicsWindow.GetRandomColor();
+      GraphicsWindow.PenColor = GraphicsWindow.GetRandomColor();
       GraphicsWindow.PenWidth = 2;
       
       // Добавление фигуры и получение ее имени
@@ -203,10 +201,8 @@ namespace DrawUnit
     {
       var w = PABCSystem.PABCSystem.Random(40, 160);
       var h = PABCSystem.PABCSystem.Random(40, 160);
-      var color = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.BrushColor = color;
-      var color0 = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.PenColor = color0;
+      GraphicsWindow.BrushColor = GraphicsWindow.GetRandomColor();
+      GraphicsWindow.PenColor = GraphicsWindow.GetRandomColor();
       GraphicsWindow.PenWidth = 2;
       
       // Добавление фигуры и получение ее имени
@@ -221,8 +217,7 @@ namespace DrawUnit
     // Добавление отрезка
     internal void AddLine()
     {
-      var color = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.PenColor = color;
+      GraphicsWindow.PenColor = GraphicsWindow.GetRandomColor();
       GraphicsWindow.PenWidth = PABCSystem.PABCSystem.Random(1, 8);
       var x1 = PABCSystem.PABCSystem.Random(width - 160);
       var y1 = PABCSystem.PABCSystem.Random(height - 160);
@@ -236,11 +231,9 @@ namespace DrawUnit
     // Добавление треугольника
     internal void AddTriangle()
     {
-      var color = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.BrushColor = color;
+      GraphicsWindow.BrushColor = GraphicsWindow.GetRandomColor();
       
-      var color0 = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.PenColor = color0;
+      GraphicsWindow.PenColor = GraphicsWindow.GetRandomColor();
       GraphicsWindow.PenWidth = 2;
       
       var x1 = PABCSystem.PABCSystem.Random(width - 160);
@@ -257,8 +250,7 @@ namespace DrawUnit
     // Добавление текста
     internal void AddText()
     {
-      var color = GraphicsWindow.GetRandomColor();
-      GraphicsWindow.BrushColor = color;
+      GraphicsWindow.BrushColor = GraphicsWindow.GetRandomColor();
       
       GraphicsWindow.FontName = "Arial";
       GraphicsWindow.FontBold = true;
@@ -280,10 +272,9 @@ namespace DrawUnit
     internal void AddImage()
     {
       var n = PABCSystem.PABCSystem.Random(N_IMAGE);
-      var c = img[n];
       
       // Добавление фигуры и получение ее имени
-      name[nShapes] = Shapes.AddImage(c);
+      name[nShapes] = Shapes.AddImage(img[n]);
       
       // Случайное размещение фигуры
       var x = PABCSystem.PABCSystem.Random(width - 160);
